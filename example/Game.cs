@@ -138,7 +138,7 @@ public static class Game
     {
         if (name == "")
         {
-            Console.WriteLine("scene " + Engine.sceneName + ", time scale " + Time.timeScale + ", volume " + AudioListener.volume);
+            Console.WriteLine("scene " + Engine.sceneName + ", time scale " + Time.timeScale.ToString("0.######") + ", volume " + AudioListener.volume);
             Console.WriteLine("saved " + string.Join(" ", PlayerPrefs.All().Select(p => p.Key + "=" + p.Value)));
             Console.WriteLine("shown " + string.Join(", ", Engine.objects.Where(o => o.activeInHierarchy).Select(o => o.name)));
             return;

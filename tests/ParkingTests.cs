@@ -152,6 +152,7 @@ public class ParkingTests : Driver
     {
         Level(1, false);
         Assert.InRange(Get("Arrow").transform.rotation.eulerAngles.y, 44f, 46f);
+        // Nothing drives here: the car is put where a drive would take it.
         Get("Cars0").transform.position = new Vector3(5, 0, 2);
         Run("wait 0.1");
         Assert.Equal("(5, 0, 2)", Get("ITManager").transform.position.ToString());
