@@ -309,9 +309,10 @@ public class RoadTests : Driver
         Run("enter gravel1");
         Assert.False(Shown("gravel1"));
         Assert.True(Shown("gravel2"));
-        Run("enter gravel2", "enter gravel1");
+        Run("enter gravel2", "enter gravel1", "enter stop1");
         Assert.False(Shown("gravel2"));
         Assert.True(Shown("gravel3"));
+        Assert.True(Shown("stop1"));
     }
 
     [Fact]
