@@ -59,6 +59,7 @@ namespace UnityEngine
             foreach (MonoBehaviour s in Scripts().ToList())
                 if (s.gameObject.activeInHierarchy && s.enabled)
                     Invoke(s, "Update");
+            // Frame times are floats: a wait is over within a small rounding of its end.
             foreach (Routine r in routines.ToList())
                 if (!r.dead && r.frame < frameCount && scaledTime >= r.until - 1e-5)
                 {
@@ -87,16 +88,15 @@ namespace UnityEngine
         }
 
         /// <summary>A script's exception goes to the log, as in a player, and the frame goes on.</summary>
-        internal static object Call(object target, MethodInfo method, object[] args)
+        internal static void Call(object target, MethodInfo method, object[] args)
         {
             try
             {
-                return method.Invoke(target, args);
+                method.Invoke(target, args);
             }
             catch (TargetInvocationException e)
             {
                 Debug.Log(e.InnerException);
-                return null;
             }
         }
 
@@ -116,7 +116,6 @@ namespace UnityEngine
             if (!more || !r.owner.gameObject.activeInHierarchy)
                 return;
             WaitForSeconds wait = r.body.Current as WaitForSeconds;
-            // Frame times are floats: a wait is over within a small rounding of its end.
             r.until = scaledTime + (wait == null ? 0 : wait.seconds);
             r.frame = frameCount;
             routines.Add(r);
