@@ -155,13 +155,14 @@ public class CarCollider : MonoBehaviour
 
    /// <summary>
    /// WaitForSeconds uses scaled time, so 0.75 s at a scale of 0.2 lasts about 3.75 real seconds.
+   /// After a crash the game then stays paused behind the failed panel.
    /// </summary>
    IEnumerator SlowMotionCameraEffect()
     {
 		CrashCamera.SetActive (true);
 		Time.timeScale = 0.2f;
 		yield return new WaitForSeconds(0.75f);
-		Time.timeScale = 1f;
+		Time.timeScale = crash ? 0.0001f : 1f;
 		CrashCamera.SetActive (false);
 
     }

@@ -23,8 +23,9 @@ public class Gate_open : MonoBehaviour {
 		if(col.gameObject.tag == "Player")
 		{
 			gameObject.GetComponent<Animator>().SetBool("open",true);
-			// A string-named coroutine. A second entry within 8 s starts another timer, and the
-			// first one closes the gate early.
+			// A string-named coroutine. A second entry within 8 s stops the first timer and starts
+			// the 8 s again.
+			StopCoroutine ("OpenGate");
 			StartCoroutine ("OpenGate");
 
 		}

@@ -21,6 +21,8 @@ public class PlayUI : MonoBehaviour {
 	/// to next.
 	/// </summary>
 	int num,time;
+	// The volume when the level started; the time-out mutes the game and leaving puts it back.
+	float volume;
     public static bool IsSplashShow;
 
     // Use this for initialization
@@ -28,6 +30,7 @@ public class PlayUI : MonoBehaviour {
     {
 		Debug.Log ("ajfhdlkajhdfkj     " + PlayerPrefs.GetInt("level_number"));
         Time.timeScale = 1;
+		volume = AudioListener.volume;
         // Cleared on every gameplay start, so only a later OnNextLevel makes the menu skip to the
         // level list.
         Isnextbutton = false;
@@ -62,6 +65,7 @@ public class PlayUI : MonoBehaviour {
     public void OnReplay()
     {
         SceneManager.LoadScene("GamePlay");
+		AudioListener.volume = volume;
         IsSplashShow = false;
 		CallAndroidUtil.GetInstance.CallAndroid ("chaping");
 
@@ -79,6 +83,7 @@ public class PlayUI : MonoBehaviour {
     public void OnHome()
     {
         SceneManager.LoadScene("MainMenu");
+		AudioListener.volume = volume;
     }
 
 

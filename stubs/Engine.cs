@@ -17,6 +17,7 @@ namespace UnityEngine
             public double until;
             public int frame;
             public bool dead;
+            public string name;
         }
 
         internal const BindingFlags AnyMethod = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
@@ -123,7 +124,12 @@ namespace UnityEngine
 
         internal static void StopRoutines(GameObject go)
         {
-            foreach (Routine r in routines.Where(r => r.owner.gameObject == go))
+            StopRoutines(r => r.owner.gameObject == go);
+        }
+
+        internal static void StopRoutines(Func<Routine, bool> which)
+        {
+            foreach (Routine r in routines.Where(which))
                 r.dead = true;
             routines.RemoveAll(r => r.dead);
         }

@@ -137,7 +137,14 @@ namespace UnityEngine
         public void StartCoroutine(string methodName)
         {
             MethodInfo m = GetType().GetMethod(methodName, Engine.AnyMethod);
-            StartCoroutine((IEnumerator)m.Invoke(this, null));
+            if (gameObject.activeInHierarchy)
+                Engine.Step(new Engine.Routine { owner = this, body = (IEnumerator)m.Invoke(this, null), name = methodName });
+        }
+
+        /// <summary>Stops this script's coroutines that were started by that method name.</summary>
+        public void StopCoroutine(string methodName)
+        {
+            Engine.StopRoutines(r => r.owner == this && r.name == methodName);
         }
     }
 

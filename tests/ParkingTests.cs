@@ -108,6 +108,8 @@ public class ParkingTests : Driver
         Assert.False(Shown("timerText"));
         Assert.False(Shown("stayTimer"));
         Assert.Equal(1, Count("sound crash"));
+        Run("wait 4");
+        Assert.Equal(0.0001f, Time.timeScale);
     }
 
     [Fact]

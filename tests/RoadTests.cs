@@ -127,6 +127,8 @@ public class RoadTests : Driver
         Assert.True(Shown("levelfail"));
         Assert.Equal(0, AudioListener.volume);
         Assert.Equal(0.0001f, Time.timeScale);
+        Run("click PlayUI.OnReplay", "wait 0.1");
+        Assert.Equal(1, AudioListener.volume);
     }
 
     [Fact]
