@@ -130,15 +130,19 @@ namespace UnityEngine
 
         public void StartCoroutine(IEnumerator routine)
         {
-            if (gameObject.activeInHierarchy)
-                Engine.Step(new Engine.Routine { owner = this, body = routine });
+            StartCoroutine(routine, null);
         }
 
         public void StartCoroutine(string methodName)
         {
             MethodInfo m = GetType().GetMethod(methodName, Engine.AnyMethod);
+            StartCoroutine((IEnumerator)m.Invoke(this, null), methodName);
+        }
+
+        internal void StartCoroutine(IEnumerator routine, string name)
+        {
             if (gameObject.activeInHierarchy)
-                Engine.Step(new Engine.Routine { owner = this, body = (IEnumerator)m.Invoke(this, null), name = methodName });
+                Engine.Step(new Engine.Routine { owner = this, body = routine, name = name });
         }
 
         /// <summary>Stops this script's coroutines that were started by that method name.</summary>
