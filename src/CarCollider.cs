@@ -50,7 +50,7 @@ public class CarCollider : MonoBehaviour
 	void Update ()
     {
         // Keeps ITManager on the car's position every frame.
-        ITManager.transform.position = transform.position + new Vector3(0f,0f,0f);
+        ITManager.transform.position = transform.position;
         Arrow.transform.LookAt (findTarget);
         soundMaster = GetComponent<AudioSource>();
     }
