@@ -92,11 +92,11 @@ public class GameHandler : MonoBehaviour
 	}
 
 
-	IEnumerator Loading(string text)// loading is menu stuff like retry, Garage
+	IEnumerator Loading(string scene)// loading is menu stuff like retry, Garage
 	{
 		LoadingPenel.SetActive (true);
 		yield return new WaitForSeconds (1.0f);
-		SceneManager.LoadScene (text);
+		SceneManager.LoadScene (scene);
 		LoadingPenel.SetActive (false);
 	}
     #endregion

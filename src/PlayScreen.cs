@@ -77,11 +77,11 @@ public class PlayScreen : MonoBehaviour {
         levelpanel.SetActive(false);
     }
 
-    public void levelselection(int a)
+    public void levelselection(int level)
     {
         // GamePlay reads this key to build the chosen level, so it must be saved before the scene
         // loads.
-        PlayerPrefs.SetInt("level_number",a);
+        PlayerPrefs.SetInt("level_number",level);
 		Debug.Log("level active   "+PlayerPrefs.GetInt("level_number"));
 		loadingpanel.SetActive (true);
         SceneManager.LoadScene("GamePlay");
