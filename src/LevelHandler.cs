@@ -9,12 +9,12 @@ using UnityEngine.UI;
 /// </summary>
 public class LevelHandler : MonoBehaviour
 {
-    AudioSource timerunningClip;
+    AudioSource timerunningSource;
 
 
     public AudioClip[] GamePlaySpeek;
     bool IsTimesUp;
-    bool shotTime=false;
+    bool IsWarningPlayed=false;
 	/// <summary>
 	/// Static so CarCollider can push it high on completion to stop the countdown.
 	/// </summary>
@@ -47,7 +47,7 @@ public class LevelHandler : MonoBehaviour
 
         // The destination marker is placed 4 units above the destination.
         pos = new Vector3(0, 4, 0);
-        timerunningClip = GetComponent<AudioSource>();
+        timerunningSource = GetComponent<AudioSource>();
 
 
             // Valid values are 1 to 17. Any other value enables no level and no car, and the
@@ -222,15 +222,15 @@ public class LevelHandler : MonoBehaviour
 		Timer -= Time.deltaTime;
 		timerText.text = Timer.ToString("f0");
 		// Below 11 seconds the display switches to two decimals in red, and the warning clip plays
-		// once because of shotTime.
+		// once because of IsWarningPlayed.
 		if (Timer < 11)
 		{
 			timerText.text = Timer.ToString("f2");
 			timerText.color = Color.red;
-            if(shotTime==false)
+            if(IsWarningPlayed==false)
             {
                 StartCoroutine(startAudioClip(GamePlaySpeek[0])) ;
-                    shotTime = true;
+                    IsWarningPlayed = true;
             }
                 
 		}
@@ -255,10 +255,10 @@ public class LevelHandler : MonoBehaviour
 
     IEnumerator startAudioClip(AudioClip sound)//sounds
     {
-        timerunningClip.clip = sound;
-        timerunningClip.enabled = true;
+        timerunningSource.clip = sound;
+        timerunningSource.enabled = true;
 
-        yield return new WaitForSeconds(timerunningClip.clip.length);
-        timerunningClip.enabled = false;
+        yield return new WaitForSeconds(timerunningSource.clip.length);
+        timerunningSource.enabled = false;
     }
 }
