@@ -56,7 +56,7 @@ public class Level1 : MonoBehaviour
     /// Latches once the slider reaches -25 and is cleared by the stone drop. If it is set before
     /// reaching a stop, that stop drops at once.
     /// </summary>
-    bool slider_value;
+    bool dumper_tilted;
     float time;
 
     // Use this for initialization
@@ -70,7 +70,7 @@ public class Level1 : MonoBehaviour
         chk5 = false;
 
         hand.SetActive(false);
-        slider_value = false;
+        dumper_tilted = false;
         cube.SetActive(true);
     }
 
@@ -82,7 +82,7 @@ public class Level1 : MonoBehaviour
 
         if (dumper_slider.value <= -25)
         {
-            slider_value = true;
+            dumper_tilted = true;
         }
 
         Stone_Activate();
@@ -190,62 +190,62 @@ public class Level1 : MonoBehaviour
 
     }
     /// <summary>
-    /// Each branch clears slider_value, so only one stone drops per slider push. A higher chk flag
+    /// Each branch clears dumper_tilted, so only one stone drops per slider push. A higher chk flag
     /// left set by a later stop wins.
     /// </summary>
     void Stone_Activate()
     {
         if (PlayerPrefs.GetInt("level_number") == 1)
         {
-            if (chk1 == true && slider_value == true)
+            if (chk1 == true && dumper_tilted == true)
             {
                 ston1.SetActive(true);
                 Player.GetComponent<Rigidbody>().isKinematic = false;
                 hand.SetActive(false);
 
-                slider_value = false;
+                dumper_tilted = false;
                 one.SetActive(false);
             }
-            if (chk2 == true && slider_value == true)
+            if (chk2 == true && dumper_tilted == true)
             {
                 ston2.SetActive(true);
                 Player.GetComponent<Rigidbody>().isKinematic = false;
                 hand.SetActive(false);
 
 
-                slider_value = false;
+                dumper_tilted = false;
 
                 two.SetActive(false);
 
 
             }
-            if (chk3 == true && slider_value == true)
+            if (chk3 == true && dumper_tilted == true)
             {
                 ston3.SetActive(true);
                 Player.GetComponent<Rigidbody>().isKinematic = false;
                 hand.SetActive(false);
 
-                slider_value = false;
+                dumper_tilted = false;
 
                 three.SetActive(false);
             }
-            if (chk4 == true && slider_value == true)
+            if (chk4 == true && dumper_tilted == true)
             {
                 ston4.SetActive(true);
                 Player.GetComponent<Rigidbody>().isKinematic = false;
                 hand.SetActive(false);
 
-                slider_value = false;
+                dumper_tilted = false;
 
                 four.SetActive(false);
             }
-            if (chk5 == true && slider_value == true)
+            if (chk5 == true && dumper_tilted == true)
             {
                 ston5.SetActive(true);
                 Player.GetComponent<Rigidbody>().isKinematic = false;
                 hand.SetActive(false);
 
-                slider_value = false;
+                dumper_tilted = false;
 
                 five.SetActive(false);
             }

@@ -48,7 +48,7 @@ public class Level5 : MonoBehaviour
 
     // chk is for checking the number
     bool chk1, chk2, chk3, chk4, chk5;
-    bool slider_value;
+    bool dumper_tilted;
     float time;
 
     // Use this for initialization
@@ -60,7 +60,7 @@ public class Level5 : MonoBehaviour
         chk3 = false;
         chk4 = false;
         chk5 = false;
-        slider_value = false;
+        dumper_tilted = false;
 
     }
 
@@ -72,7 +72,7 @@ public class Level5 : MonoBehaviour
 
         if (dumper_slider.value <= -25)
         {
-            slider_value = true;
+            dumper_tilted = true;
         }
 
         Stone_Activate();
@@ -186,55 +186,55 @@ public class Level5 : MonoBehaviour
     {
         if (PlayerPrefs.GetInt("level_number") == 5)
         {
-            if (chk1 == true && slider_value == true)
+            if (chk1 == true && dumper_tilted == true)
             {
                 ston1.SetActive(true);
                 Player.GetComponent<Rigidbody>().isKinematic = false;
                 hand.SetActive(false);
 
-                slider_value = false;
+                dumper_tilted = false;
                 one.SetActive(false);
             }
-            if (chk2 == true && slider_value == true)
+            if (chk2 == true && dumper_tilted == true)
             {
                 ston2.SetActive(true);
                 Player.GetComponent<Rigidbody>().isKinematic = false;
                 hand.SetActive(false);
 
 
-                slider_value = false;
+                dumper_tilted = false;
 
                 two.SetActive(false);
 
 
             }
-            if (chk3 == true && slider_value == true)
+            if (chk3 == true && dumper_tilted == true)
             {
                 ston3.SetActive(true);
                 Player.GetComponent<Rigidbody>().isKinematic = false;
                 hand.SetActive(false);
 
-                slider_value = false;
+                dumper_tilted = false;
 
                 three.SetActive(false);
             }
-            if (chk4 == true && slider_value == true)
+            if (chk4 == true && dumper_tilted == true)
             {
                 ston4.SetActive(true);
                 Player.GetComponent<Rigidbody>().isKinematic = false;
                 hand.SetActive(false);
 
-                slider_value = false;
+                dumper_tilted = false;
 
                 four.SetActive(false);
             }
-            if (chk5 == true && slider_value == true)
+            if (chk5 == true && dumper_tilted == true)
             {
                 ston5.SetActive(true);
                 Player.GetComponent<Rigidbody>().isKinematic = false;
                 hand.SetActive(false);
 
-                slider_value = false;
+                dumper_tilted = false;
 
                 five.SetActive(false);
             }

@@ -26,7 +26,7 @@ public class Level9 : MonoBehaviour
     /// Latched true once the dumper slider reaches -25 and cleared when a stone is released, so one
     /// full tilt drops exactly one stone.
     /// </summary>
-    bool slider_value;
+    bool dumper_tilted;
     float time;
     // Use this for initialization
     void Start()
@@ -41,7 +41,7 @@ public class Level9 : MonoBehaviour
       chk8 = false;
       chk9 = false;
       chk10 = false;
-      slider_value = false;
+      dumper_tilted = false;
     }
 
     // Update is called once per frame
@@ -54,7 +54,7 @@ public class Level9 : MonoBehaviour
         // Tilting back up does not reset the latch; only Stone_Activate clears it after a drop.
         if (dumper_slider.value <= -25)
         {
-            slider_value = true;
+            dumper_tilted = true;
         }
         Stone_Activate();
     }
@@ -290,86 +290,86 @@ public class Level9 : MonoBehaviour
         {
 
 
-            // At most one branch fires per frame because every branch clears slider_value.
-            if (chk1 && (slider_value == true))
+            // At most one branch fires per frame because every branch clears dumper_tilted.
+            if (chk1 && (dumper_tilted == true))
             {
                 ston1.SetActive(true);
                 // Unfreezing here is what lets the truck drive on to the next stop.
                 Player.GetComponent<Rigidbody>().isKinematic = false;
                 hand.SetActive(false);
-                slider_value = false;
+                dumper_tilted = false;
             }
 
-            if (chk2 && (slider_value == true))
+            if (chk2 && (dumper_tilted == true))
             {
                 ston2.SetActive(true);
                 Player.GetComponent<Rigidbody>().isKinematic = false;
                 hand.SetActive(false);
-                slider_value = false;
+                dumper_tilted = false;
             }
 
-            if (chk3 && (slider_value == true))
+            if (chk3 && (dumper_tilted == true))
             {
                 ston3.SetActive(true);
                 Player.GetComponent<Rigidbody>().isKinematic = false;
                 hand.SetActive(false);
-                slider_value = false;
+                dumper_tilted = false;
               // Only stops 3, 5, 7, 9 and 10 hide one of the objects named one to five; the other
               // stops leave them visible.
               one.SetActive(false);
             }
-            if (chk4 && (slider_value == true))
+            if (chk4 && (dumper_tilted == true))
             {
                 ston4.SetActive(true);
                 Player.GetComponent<Rigidbody>().isKinematic = false;
                 hand.SetActive(false);
-                slider_value = false;
+                dumper_tilted = false;
             }
 
-            if (chk5 && (slider_value == true))
+            if (chk5 && (dumper_tilted == true))
             {
                 ston5.SetActive(true);
                 Player.GetComponent<Rigidbody>().isKinematic = false;
                 hand.SetActive(false);
-                slider_value = false;
+                dumper_tilted = false;
                two.SetActive(false);
             }
-            if (chk6 && (slider_value == true))
+            if (chk6 && (dumper_tilted == true))
             {
                 stone6.SetActive(true);
                 Player.GetComponent<Rigidbody>().isKinematic = false;
                 hand.SetActive(false);
-                slider_value = false;
+                dumper_tilted = false;
             }
-            if (chk7 && (slider_value == true))
+            if (chk7 && (dumper_tilted == true))
             {
                 stone7.SetActive(true);
                 Player.GetComponent<Rigidbody>().isKinematic = false;
                 hand.SetActive(false);
-                slider_value = false;
+                dumper_tilted = false;
               three.SetActive(false);
             }
-            if (chk8 && (slider_value == true))
+            if (chk8 && (dumper_tilted == true))
             {
                 stone8.SetActive(true);
                 Player.GetComponent<Rigidbody>().isKinematic = false;
                 hand.SetActive(false);
-                slider_value = false;
+                dumper_tilted = false;
             }
-            if (chk9 && (slider_value == true))
+            if (chk9 && (dumper_tilted == true))
             {
                 stone9.SetActive(true);
                 Player.GetComponent<Rigidbody>().isKinematic = false;
                 hand.SetActive(false);
-                slider_value = false;
+                dumper_tilted = false;
               four.SetActive(false);
             }
-            if (chk10 && (slider_value == true))
+            if (chk10 && (dumper_tilted == true))
             {
                 stone10.SetActive(true);
                 Player.GetComponent<Rigidbody>().isKinematic = false;
                 hand.SetActive(false);
-                slider_value = false;
+                dumper_tilted = false;
               five.SetActive(false);
             }
 
